@@ -129,6 +129,7 @@ namespace was.touchcopy.Logging
                 using (var fs = new FileStream(dir + Path.DirectorySeparatorChar + "MassImport.log",
                     FileMode.Open, FileAccess.Write))
                 {
+                    fs.Seek(0, SeekOrigin.End);
                     using (var sw = new StreamWriter(fs))
                     {
                         sw.WriteLine(text);
