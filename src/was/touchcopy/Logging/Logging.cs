@@ -41,7 +41,7 @@ namespace was.touchcopy.Logging
 
             // Debug output happens before the level-specific overload runs, so it is skipped
             // whenever logging is off.
-            Debug.WriteLine(string.Format("{0}", logDetail));
+            Debug.WriteLine(logDetail);
             AddLogItem(new LogItem(LogLevel.Information, logDetail, visibility));
         }
 
@@ -57,7 +57,7 @@ namespace was.touchcopy.Logging
                 return;
             }
 
-            Debug.WriteLine(string.Format("{0}", logDetail));
+            Debug.WriteLine(logDetail);
             AddLogItem(new LogItem(LogLevel.Warning, logDetail, visibility));
         }
 
@@ -73,7 +73,7 @@ namespace was.touchcopy.Logging
                 return;
             }
 
-            Debug.WriteLine(string.Format("{0}", errorDetail));
+            Debug.WriteLine(errorDetail);
             AddLogItem(new LogItem(LogLevel.Error, errorDetail, visibility));
         }
 
